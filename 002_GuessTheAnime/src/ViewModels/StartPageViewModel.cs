@@ -1,0 +1,12 @@
+namespace GuessTheAnime.ViewModels
+{
+    /// <summary>
+    /// This adds no state or members beyond BaseViewModel.
+    /// </summary>
+    public class StartPageViewModel : BaseViewModel
+    {
+
+
+
+    }
+}
