@@ -32,7 +32,7 @@ namespace GuessTheAnime.Helpers
         /// string gives NrLevels zeros. Longer input is not trimmed, and any non-numeric entry
         /// makes int.Parse throw.
         /// </summary>
-        public static List<int> LevelSettingsToArray(string level)
+        public static List<int> LevelSettingsToArray(this string level)
         {
             string[] lvs = level.Split(new string[] { "-" }, StringSplitOptions.RemoveEmptyEntries);
             var result = new List<int>();

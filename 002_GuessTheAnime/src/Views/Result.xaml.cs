@@ -78,7 +78,7 @@ namespace GuessTheAnime.Views
             {
                 levMax = levelMax[levelNr - 1];
             }
-            if (levelNr + 1 < Helpers.Settings.NrLevels)
+            if (levelNr < Helpers.Settings.NrLevels)
             {
                 if (corect >= 7 || levMax >= 7 )
                 {
