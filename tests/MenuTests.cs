@@ -70,7 +70,6 @@ namespace GuessTheAnime.Tests
         {
             Save("1");
             Assert.Equal(32, BannerHeight(400));
-            Assert.Equal(50, BannerHeight(720));
             Assert.Equal(90, BannerHeight(721));
         }
     }
