@@ -112,10 +112,10 @@ namespace Xamarin.Forms.Platform.Android
                 return true;
             var words = line.Split(new[] { ' ' }, 2);
             var argument = words.Length > 1 ? words[1].Trim() : "";
-            var list = All(shown).OfType<ListView>().FirstOrDefault();
             if (words[0] == "back")
                 return application.MainPage.SendBackButtonPressed();
-            if (words[0] == "row" && list != null && int.TryParse(argument, out var row) && row >= 1 && row <= list.TemplatedItems.Count)
+            var list = words[0] == "row" ? All(shown).OfType<ListView>().FirstOrDefault() : null;
+            if (list != null && int.TryParse(argument, out var row) && row >= 1 && row <= list.TemplatedItems.Count)
                 list.NotifyRowTapped(row - 1, list.TemplatedItems[row - 1]);
             else if (words[0] == "tap" && Find(argument) is View view)
                 Tap(view);
@@ -146,10 +146,13 @@ namespace Xamarin.Forms.Platform.Android
         /// </summary>
         static IEnumerable<Element> All(Element element)
         {
-            var children = element is ListView list
-                ? Enumerable.Range(0, list.TemplatedItems.Count).Select(i => (Element)((ViewCell)list.TemplatedItems[i]).View)
-                : ((IElementController)element).LogicalChildren;
+            var children = element is ListView list ? Rows(list) : ((IElementController)element).LogicalChildren;
             return children.SelectMany(child => new[] { child }.Concat(All(child)));
+        }
+
+        static IEnumerable<Element> Rows(ListView list)
+        {
+            return Enumerable.Range(0, list.TemplatedItems.Count).Select(i => ((ViewCell)list.TemplatedItems[i]).View);
         }
 
         static void Print(TextWriter output)
@@ -169,7 +172,7 @@ namespace Xamarin.Forms.Platform.Android
             {
                 if (child is ListView list)
                 {
-                    var rows = All(list).Where(e => e.Parent is ViewCell).ToList();
+                    var rows = Rows(list).ToList();
                     for (int i = 0; i < rows.Count; i++)
                         output.WriteLine("row " + (i + 1) + ": " + string.Join(" | ", new[] { rows[i] }.Concat(All(rows[i])).Select(Describe).Where(d => d != null)));
                     continue;
