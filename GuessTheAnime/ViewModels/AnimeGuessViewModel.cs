@@ -49,8 +49,8 @@ namespace GuessTheAnime.ViewModels
         public Color ColorDark1 { get { return colorDark1; } set { colorDark1 = value; OnPropertyChanged("ColorDark1"); } }
         public Color ColorDark2 { get { return colorDark2; } set { colorDark2 = value; OnPropertyChanged("ColorDark2"); } }
         public Color ColorDark3 { get { return colorDark3; } set { colorDark3 = value; OnPropertyChanged("ColorDark3"); } }
-        public string LeveStringlNr { get { return leveStringlNr; } set { leveStringlNr = value; OnPropertyChanged("LeveStringlNr"); } }
-        string leveStringlNr;
+        public string LevelNrString { get { return levelNrString; } set { levelNrString = value; OnPropertyChanged("LevelNrString"); } }
+        string levelNrString;
 
         public List<Anime> AllAnime { get { return allAnime; } set { allAnime = value; OnPropertyChanged("AllAnime"); } }
         List<Anime> allAnime;
@@ -71,7 +71,7 @@ namespace GuessTheAnime.ViewModels
         public AnimeGuessViewModel(int levelNr)
         {
             LevelNr = levelNr;
-            LeveStringlNr = "LEVEL " + levelNr.ToString();
+            LevelNrString = "LEVEL " + levelNr.ToString();
             Correct = 0;
             SelectedAnimeIndex = 1;
             var assembly = typeof(AnimeGuessViewModel).GetTypeInfo().Assembly;

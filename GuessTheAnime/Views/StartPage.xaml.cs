@@ -19,7 +19,7 @@ namespace GuessTheAnime.Views
             
 
             //when the flag is set, recompute the last unlocked level from the saved level scores
-            int lpm = 1;
+            int lastUnlockedLevel = 1;
             if (Helpers.Settings.UpdateLastUnlockedLevel == 1.ToString())
             {
                 List<int> LevelMax = Helpers.Settings.LevelMax.LevelSettingsToArray();
@@ -30,15 +30,15 @@ namespace GuessTheAnime.Views
                 {
                     if (LevelMax[i] >= 7)
                     {
-                        lpm = i + 2;
+                        lastUnlockedLevel = i + 2;
                     }
                 }
                 // Caps the unlocked level at 99.
-                if (lpm > 99)
+                if (lastUnlockedLevel > 99)
                 {
-                    lpm = 99;
+                    lastUnlockedLevel = 99;
                 }
-                Helpers.Settings.LastUnlockedLevel = lpm.ToString();
+                Helpers.Settings.LastUnlockedLevel = lastUnlockedLevel.ToString();
                 // Clears the flag so that the recompute runs only once per request.
                 Helpers.Settings.UpdateLastUnlockedLevel = 0.ToString();
             }
