@@ -30,7 +30,7 @@ namespace GuessTheAnime.Tests
                 }
                 Assert.IsType<Result>(Top);
                 Assert.DoesNotContain(Stack, page => page is AnimeGuess);
-                Assert.Equal(7, ((ResultViewModel)Top.BindingContext).Corect);
+                Assert.Equal(7, ((ResultViewModel)Top.BindingContext).Correct);
                 yield return "back";
             }
 

@@ -30,18 +30,18 @@ namespace GuessTheAnime.ViewModels
 
         public LevelsViewModel()
         {
-            Inititialize();
+            Initialize();
         }
 
         public void Reload()
         {
-            Inititialize();
+            Initialize();
         }
         /// <summary>
         /// List index i becomes level ID i + 1. A level shows as unlocked when its ID is at most
         /// LastUnlockedLevel, so with "3" stored, levels 1 to 3 are open.
         /// </summary>
-        void Inititialize()
+        void Initialize()
         {
             var allLevels = new List<LevelInfo>(); 
             var lastScores = ExtensionMethods.LevelSettingsToArray(Settings.LevelLast);

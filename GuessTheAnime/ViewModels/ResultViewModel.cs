@@ -4,8 +4,8 @@ namespace GuessTheAnime.ViewModels
 {
     public class ResultViewModel : BaseViewModel
     {
-        public int Corect { get { return corect; } set { corect = value; OnPropertyChanged("Corect"); } }
-        int corect;
+        public int Correct { get { return correct; } set { correct = value; OnPropertyChanged("Correct"); } }
+        int correct;
         public int Level { get { return level; } set { level = value; OnPropertyChanged("Level"); } }
         /// <summary>
         /// Level 99 gives "99" without the "Level" prefix, since it is the last level.
@@ -35,18 +35,18 @@ namespace GuessTheAnime.ViewModels
         /// and the list length. A score of 7 or more counts as passing, and 10 shows the top
         /// smiley.
         /// </summary>
-        public ResultViewModel(int corect, int levelNr)
+        public ResultViewModel(int correct, int levelNr)
         {
             Level = levelNr;
-            Corect = corect;
+            Correct = correct;
             var lastScores = ExtensionMethods.LevelSettingsToArray(Settings.LevelLast);
             var maxScores = ExtensionMethods.LevelSettingsToArray(Settings.LevelMax);
-            MessageScore = "You have " + corect + " correct answers";
-            if (corect >= 7)
+            MessageScore = "You have " + correct + " correct answers";
+            if (correct >= 7)
             {
                 MessageTitle = "Yay!";
-                MessageScore = "You've answered correctly " + corect + " out of 10 animes and have unlocked the next level.";
-                if (corect == 10)
+                MessageScore = "You've answered correctly " + correct + " out of 10 animes and have unlocked the next level.";
+                if (correct == 10)
                 {
                     SmileyImagePath = "smileymax.png";
                 }
@@ -64,10 +64,10 @@ namespace GuessTheAnime.ViewModels
             // The last score is always overwritten, while the best score only goes up. For
             // example, with a stored best of 8, a score of 6 leaves the best at 8 and sets the
             // last to 6.
-            lastScores[levelNr - 1] = corect;
-            if (maxScores[levelNr - 1] < corect)
+            lastScores[levelNr - 1] = correct;
+            if (maxScores[levelNr - 1] < correct)
             {
-                maxScores[levelNr - 1] = corect;
+                maxScores[levelNr - 1] = correct;
             }
             // Both lists are written back in full, with every level's entry included.
             ExtensionMethods.ArrayToLevelSettingsMax(maxScores);

@@ -12,20 +12,20 @@ namespace GuessTheAnime.Views
     {
 
         int levelNr;
-        int corect;
+        int correct;
         private ViewModels.ResultViewModel ViewModel { get; set; }
         /// <summary>
         /// A score of 7 or more unlocks LevelNr + 1. The comparison means the stored level only
         /// ever rises; for example, a score of 8 on level 3 stores 4 unless the stored level is
         /// already 4 or higher.
         /// </summary>
-        public Result(int corect, int LevelNr)
+        public Result(int correct, int LevelNr)
         {
             InitializeComponent();
             levelNr = LevelNr;
-            this.corect = corect;
-            BindingContext = ViewModel = new ViewModels.ResultViewModel(corect, LevelNr);
-            if (corect >= 7 && int.Parse(Helpers.Settings.LastUnlockedLevel) < LevelNr + 1)
+            this.correct = correct;
+            BindingContext = ViewModel = new ViewModels.ResultViewModel(correct, LevelNr);
+            if (correct >= 7 && int.Parse(Helpers.Settings.LastUnlockedLevel) < LevelNr + 1)
             {
                 Helpers.Settings.LastUnlockedLevel = (LevelNr + 1).ToString();
             }
@@ -80,7 +80,7 @@ namespace GuessTheAnime.Views
             }
             if (levelNr < Helpers.Settings.NrLevels)
             {
-                if (corect >= 7 || levMax >= 7 )
+                if (correct >= 7 || levMax >= 7 )
                 {
                     (this.Parent as NavigationPage).PushAsync(new AnimeGuess(levelNr + 1), false);
                     deleteResults = true;
