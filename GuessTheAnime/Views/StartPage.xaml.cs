@@ -33,10 +33,10 @@ namespace GuessTheAnime.Views
                         lastUnlockedLevel = i + 2;
                     }
                 }
-                // Caps the unlocked level at 99.
-                if (lastUnlockedLevel > 99)
+                // Caps the unlocked level at NrLevels.
+                if (lastUnlockedLevel > Helpers.Settings.NrLevels)
                 {
-                    lastUnlockedLevel = 99;
+                    lastUnlockedLevel = Helpers.Settings.NrLevels;
                 }
                 Helpers.Settings.LastUnlockedLevel = lastUnlockedLevel.ToString();
                 // Clears the flag so that the recompute runs only once per request.
